@@ -1,0 +1,29 @@
+using System;
+
+namespace DatabaseUpdater.Settings.Example
+{
+    public static class Program
+    {
+        public static void Main(string[] arguments)
+        {
+            log4net.Config.BasicConfigurator.Configure();
+            CustomSettings settings = CustomSettings.Instance;
+
+            foreach (string argument in arguments)
+            {
+                string[] nameAndValue = argument.Split('=', 2);
+                typeof(CustomSettings).GetProperty(nameAndValue[0]).SetValue(settings, nameAndValue[1]);
+            }
+
+            if (arguments.Length > 0)
+            {
+                settings.Save();
+            }
+
+            Console.WriteLine("BackupPath=" + settings.BackupPath);
+            Console.WriteLine("DatabaseName=" + settings.DatabaseName);
+            Console.WriteLine("ServerName=" + settings.ServerName);
+            Console.WriteLine("LocalDBServerName=" + settings.LocalDBServerName);
+        }
+    }
+}
