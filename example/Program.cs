@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 
 namespace DatabaseUpdater.Settings.Example
 {
@@ -12,7 +13,13 @@ namespace DatabaseUpdater.Settings.Example
             foreach (string argument in arguments)
             {
                 string[] nameAndValue = argument.Split('=', 2);
-                typeof(CustomSettings).GetProperty(nameAndValue[0]).SetValue(settings, nameAndValue[1]);
+                PropertyInfo property = typeof(CustomSettings).GetProperty(nameAndValue[0]);
+                if (nameAndValue.Length < 2 || property == null || !property.CanWrite)
+                {
+                    Console.Error.WriteLine("Each argument is Name=Value, Name one of BackupPath, DatabaseName, ServerName, LocalDBServerName: " + argument);
+                    Environment.Exit(1);
+                }
+                property.SetValue(settings, nameAndValue[1]);
             }
 
             if (arguments.Length > 0)

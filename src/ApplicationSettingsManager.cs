@@ -134,8 +134,9 @@ namespace DatabaseUpdater.Settings
                     }
                 }
             }
-            catch 
+            catch (Exception exception)
             {
+                LOG.Error(exception);
             }
 
             return table;

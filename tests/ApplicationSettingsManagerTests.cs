@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using log4net.Appender;
+using log4net.Config;
+using log4net.Core;
 using Xunit;
 
 namespace DatabaseUpdater.Settings.Tests
@@ -40,14 +43,17 @@ namespace DatabaseUpdater.Settings.Tests
         }
 
         [Fact]
-        public void AFileThatIsNotXmlGivesAManagerWithNoSettings()
+        public void AFileThatIsNotXmlGivesAManagerWithNoSettingsAndLogsTheError()
         {
+            MemoryAppender appender = new MemoryAppender();
+            BasicConfigurator.Configure(appender);
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "settings.xml"), "not xml");
 
             ApplicationSettingsManager manager = new ApplicationSettingsManager(folder, "settings.xml");
 
             Assert.Null(manager.GetSetting("Text"));
+            Assert.Contains(appender.GetEvents(), loggingEvent => loggingEvent.Level == Level.Error);
         }
         #endregion
 
