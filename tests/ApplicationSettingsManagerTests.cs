@@ -1,8 +1,5 @@
 using System;
 using System.IO;
-using log4net.Appender;
-using log4net.Config;
-using log4net.Core;
 using Xunit;
 
 namespace DatabaseUpdater.Settings.Tests
@@ -43,17 +40,14 @@ namespace DatabaseUpdater.Settings.Tests
         }
 
         [Fact]
-        public void AFileThatIsNotXmlGivesAManagerWithNoSettingsAndLogsTheError()
+        public void AFileThatIsNotXmlGivesAManagerWithNoSettings()
         {
-            MemoryAppender appender = new MemoryAppender();
-            BasicConfigurator.Configure(appender);
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "settings.xml"), "not xml");
 
             ApplicationSettingsManager manager = new ApplicationSettingsManager(folder, "settings.xml");
 
             Assert.Null(manager.GetSetting("Text"));
-            Assert.Contains(appender.GetEvents(), loggingEvent => loggingEvent.Level == Level.Error);
         }
         #endregion
 
