@@ -1,5 +1,4 @@
 using System;
-using System.Security.Cryptography;
 using System.IO;
 using System.Reflection;
 
